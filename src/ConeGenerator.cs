@@ -147,9 +147,9 @@ public class ConeGenerator : MonoBehaviour
         {
             for (int i = 0; i < pointsHeight; i++)
             {
-                // i / pointsHeight never reaches 1, so the last ring stops short. With 5 rings the
-                // radius covers 0% to 80% of the change, and y reaches only -0.8 * length.
-                float thisOuterRadius = innerRadius + (outerRadius - innerRadius) * i / pointsHeight;
+                // Rings are pointsHeight - 1 steps apart, so the last one lies at outerRadius and
+                // y = -length.
+                float thisOuterRadius = innerRadius + (outerRadius - innerRadius) * i / (pointsHeight - 1);
                 int index = j + i * pointsWidth;
 
                 // Dividing by pointsWidth - 1 puts the last column at 2π, on top of the first.
@@ -157,7 +157,7 @@ public class ConeGenerator : MonoBehaviour
                 float angle = j * Mathf.PI * 2 / (pointsWidth - 1);
                 float x = Mathf.Cos(angle) * thisOuterRadius;
                 float z = Mathf.Sin(angle) * thisOuterRadius;
-                float y = -i * length / pointsHeight;
+                float y = -i * length / (pointsHeight - 1);
 
                 vertices[index] = new Vector3(x, y, z);
                 normals[index] = -Vector3.forward;

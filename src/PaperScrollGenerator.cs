@@ -76,8 +76,8 @@ public class PaperScrollGenerator : MonoBehaviour {
                 vertices[index + pointsNumber] = new Vector3(x, -i * height, z) + start;
                 normals[index + pointsNumber] = -normals[index];
 
-                uvs[index] = new Vector2(j / (pointsWidth - 1), i / (pointsHeight - 1));
-                uvs[index + pointsNumber] = new Vector2(1 - j / (pointsWidth - 1), 1 - i / (pointsHeight - 1));
+                uvs[index] = new Vector2((float)j / (pointsWidth - 1), (float)i / (pointsHeight - 1));
+                uvs[index + pointsNumber] = new Vector2(1 - (float)j / (pointsWidth - 1), 1 - (float)i / (pointsHeight - 1));
 
                 // In the flat layout, column j sits at x = j * r, using that column's radius.
                 targetVertices[index] = new Vector3(j*r, -i * height, 0) + start;

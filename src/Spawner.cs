@@ -29,8 +29,8 @@ public class Spawner : MonoBehaviour
     /// </summary>
     void spawnEnviroItem()
     {
-        // The countdown only hits 0 exactly when waitEnviroItem is a whole number.
-        if (enviroTime == 0)
+        // Spawns once the countdown reaches 0 or passes it, so a wait that isn't whole works too.
+        if (enviroTime <= 0)
         {
             enviroTime = waitEnviroItem;
             // y is taken from [minHeight, maxHeight] and z from [lowerWidth, upperWidth].

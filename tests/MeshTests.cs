@@ -1,8 +1,39 @@
+using System;
 using UnityEngine;
 using Xunit;
 
 public class MeshTests : SceneTest
 {
+    static float Radius(Vector3 v) => (float)Math.Sqrt(v.x * v.x + v.z * v.z);
+
+    [Fact]
+    public void ConeBuildsFromInnerToOuterRadiusOnlyWhenRemakeIsTicked()
+    {
+        GameObject g = WithMesh("cone");
+        ConeGenerator cone = g.AddComponent<ConeGenerator>();
+        cone.innerRadius = 0.5f;
+        cone.outerRadius = 1;
+        cone.length = 2;
+        g.SendMessage("OnValidate");
+        Assert.Empty(g.GetComponent<MeshFilter>().mesh.vertices);
+
+        cone.remake = true;
+        g.SendMessage("OnValidate");
+        Assert.False(cone.remake);
+        Mesh mesh = g.GetComponent<MeshFilter>().mesh;
+        Vector3[] v = mesh.vertices;
+        Assert.Equal(2 * 15 * 5, v.Length);
+        Assert.Equal(2 * 6 * 14 * 4, mesh.triangles.Length);
+        for (int j = 0; j < 15; j++)
+        {
+            Assert.Equal(0.5f, Radius(v[j]), 4);
+            Assert.Equal(0, v[j].y);
+            Assert.Equal(1, Radius(v[j + 4 * 15]), 4);
+            Assert.Equal(-2, v[j + 4 * 15].y, 4);
+            Assert.Equal(v[j + 4 * 15], v[j + 4 * 15 + 75]);
+        }
+    }
+
     [Fact]
     public void FakeMeshEditorLiftsVerticesBelowZeroOnlyWhenRunIsTicked()
     {
@@ -39,6 +70,35 @@ public class MeshTests : SceneTest
                 Assert.Equal(rest[i].y, v[i].y);
             }
         }
+    }
+
+    [Fact]
+    public void PaperScrollCurlsIntoASpiralWithUvsSpreadOverTheStrip()
+    {
+        GameObject g = WithMesh("scroll");
+        PaperScrollGenerator scroll = g.AddComponent<PaperScrollGenerator>();
+        scroll.pointsWidth = 4;
+        scroll.startR = 2;
+        scroll.endR = 1;
+        g.SendMessage("OnValidate");
+        PlayerLoop.Frame(0.25f);
+        Mesh mesh = g.GetComponent<MeshFilter>().mesh;
+        Vector3[] v = mesh.vertices;
+        Vector2[] uv = mesh.uv;
+        Assert.Equal(40, v.Length);
+        Assert.Equal(2 * 6 * 3 * 4, mesh.triangles.Length);
+        float[] radii = { 2, 1.9f, 1.81f, 1.729f };
+        for (int j = 0; j < 4; j++)
+        {
+            Assert.Equal(radii[j], Radius(v[j]), 4);
+            Assert.Equal(Math.Atan2(v[j].z, v[j].x), j * Math.PI / 5, 4);
+            Assert.Equal(2, v[j].y);
+            Assert.Equal(-2, v[j + 16].y);
+            Assert.Equal(j / 3f, uv[j].x, 4);
+            Assert.Equal(1 - j / 3f, uv[j + 20].x, 4);
+        }
+        Assert.Equal(0.5f, uv[8].y);
+        Assert.Equal(1, uv[16].y);
     }
 
     [Fact]

@@ -56,6 +56,38 @@ public class SpawnerTests : SceneTest
     }
 
     [Fact]
+    public void SpawnerSpawnsEveryWaitPlusOneFramesWithinRangesEvenWhenWaitIsNotWhole()
+    {
+        Spawner whole = new GameObject("whole").AddComponent<Spawner>();
+        whole.enviroItem = GameObject.Prefab("item");
+        whole.waitEnviroItem = 3;
+        whole.startingPositionX = -5;
+        whole.minHeight = 1;
+        whole.maxHeight = 2;
+        whole.lowerWidth = -3;
+        whole.upperWidth = 3;
+        Spawner half = new GameObject("half").AddComponent<Spawner>();
+        half.enviroItem = GameObject.Prefab("half item");
+        half.waitEnviroItem = 2.5f;
+        List<int> spawnFrames = new List<int>();
+        for (int frame = 1; frame <= 13; frame++)
+        {
+            int before = Count("item(Clone)");
+            PlayerLoop.Frame(0.25f);
+            if (Count("item(Clone)") > before)
+                spawnFrames.Add(frame);
+        }
+        Assert.Equal(new[] { 1, 5, 9, 13 }, spawnFrames);
+        Assert.Equal(4, Count("half item(Clone)"));
+        foreach (GameObject item in PlayerLoop.Scene.FindAll(g => g.name == "item(Clone)"))
+        {
+            Assert.Equal(-5, item.transform.position.x);
+            Assert.InRange(item.transform.position.y, 1, 2);
+            Assert.InRange(item.transform.position.z, -3, 3);
+        }
+    }
+
+    [Fact]
     public void EnviroMovementMovesAlongXUntilMaxDistance()
     {
         enviroMovement item = new GameObject("item").AddComponent<enviroMovement>();
