@@ -28,7 +28,7 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 left => new Vector3(-1, 0, 0);
-        public Vector3 normalized => this / (float)Math.Sqrt(x * x + y * y + z * z);
+        public Vector3 normalized => this / Distance(this, zero);
 
         public static float Distance(Vector3 a, Vector3 b)
         {
@@ -79,9 +79,12 @@ namespace UnityEngine
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
             // v + 2w(u x v) + 2u x (u x v), with u the vector part of q.
-            Vector3 t = 2 * new Vector3(q.y * v.z - q.z * v.y, q.z * v.x - q.x * v.z, q.x * v.y - q.y * v.x);
-            return v + q.w * t + new Vector3(q.y * t.z - q.z * t.y, q.z * t.x - q.x * t.z, q.x * t.y - q.y * t.x);
+            Vector3 u = new Vector3(q.x, q.y, q.z);
+            Vector3 t = 2 * Cross(u, v);
+            return v + q.w * t + Cross(u, t);
         }
+
+        static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
     }
 
     public struct Color
@@ -185,10 +188,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
-            {
-                MethodInfo m = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                m?.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value });
-            }
+                b.Call(methodName, value);
         }
     }
 
@@ -250,9 +250,11 @@ namespace UnityEngine
             return b;
         }
 
-        internal void Call(string methodName)
+        // Calls the method by name, public or not, with the value if it takes one.
+        internal void Call(string methodName, object value = null)
         {
-            GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
+            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            m?.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
         }
     }
 
