@@ -80,8 +80,8 @@ public class ConeGenerator : MonoBehaviour
                 vertices[index + pointsNumber] = new Vector3(x, -i * height, z) + start;
                 normals[index + pointsNumber] = -normals[index];
 
-                uvs[index] = new Vector2(j / (pointsWidth - 1), i / (pointsHeight - 1));
-                uvs[index + pointsNumber] = new Vector2(1 - j / (pointsWidth - 1), 1 - i / (pointsHeight - 1));
+                uvs[index] = new Vector2((float)j / (pointsWidth - 1), (float)i / (pointsHeight - 1));
+                uvs[index + pointsNumber] = new Vector2(1 - (float)j / (pointsWidth - 1), 1 - (float)i / (pointsHeight - 1));
             }
             // The radius grows per column, not per row. The columns get r = 0, 0.1, 0.19, 0.271
             // and so on.
@@ -160,13 +160,13 @@ public class ConeGenerator : MonoBehaviour
                 float y = -i * length / (pointsHeight - 1);
 
                 vertices[index] = new Vector3(x, y, z);
-                normals[index] = -Vector3.forward;
+                normals[index] = new Vector3(Mathf.Cos(angle) * length, outerRadius - innerRadius, Mathf.Sin(angle) * length).normalized;
 
                 vertices[index + pointsNumber] = new Vector3(x, y, z);
                 normals[index + pointsNumber] = -normals[index];
 
-                uvs[index] = new Vector2(j / (pointsWidth - 1), i / (pointsHeight - 1));
-                uvs[index + pointsNumber] = new Vector2(1 - j / (pointsWidth - 1), 1 - i / (pointsHeight - 1));
+                uvs[index] = new Vector2((float)j / (pointsWidth - 1), (float)i / (pointsHeight - 1));
+                uvs[index + pointsNumber] = new Vector2(1 - (float)j / (pointsWidth - 1), 1 - (float)i / (pointsHeight - 1));
             }
         }
 
@@ -207,5 +207,6 @@ public class ConeGenerator : MonoBehaviour
         mesh.vertices = vertices;
         mesh.normals = normals;
         mesh.triangles = triangles;
+        mesh.uv = uvs;
     }
 }

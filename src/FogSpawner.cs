@@ -29,7 +29,7 @@ public class FogSpawner : MonoBehaviour
             float random = 3;
             spawn += new Vector3(Random.Range(-random, random), Random.Range(-random, random), Random.Range(-random, random));
 
-            Quaternion rot = Quaternion.Euler(0, Random.Range(-1, 1), 0);
+            Quaternion rot = Quaternion.Euler(0, Random.Range(-1f, 1f), 0);
 
             Instantiate(fog, spawn, rot);
         }

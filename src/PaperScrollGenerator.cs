@@ -9,7 +9,7 @@ public class PaperScrollGenerator : MonoBehaviour {
     public bool remake;
 
 
-    public int pointsWidth;
+    public int pointsWidth = 10;
 
     public float startR;
     public float endR;

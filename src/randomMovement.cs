@@ -15,7 +15,7 @@ public class randomMovement : MonoBehaviour
     void Start()
     {
         rb = GetComponent<Rigidbody>();
-        speed = new Vector3(Random.Range(-1, 1), Random.Range(-1, 1), Random.Range(-1, 1));
+        speed = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f));
         rb.velocity = speed;
     }
 

@@ -22,10 +22,19 @@ public class MeshTests : SceneTest
         Assert.False(cone.remake);
         Mesh mesh = g.GetComponent<MeshFilter>().mesh;
         Vector3[] v = mesh.vertices;
+        Vector3[] n = mesh.normals;
+        Vector2[] uv = mesh.uv;
         Assert.Equal(2 * 15 * 5, v.Length);
         Assert.Equal(2 * 6 * 14 * 4, mesh.triangles.Length);
+        Assert.Equal(v.Length, uv.Length);
         for (int j = 0; j < 15; j++)
         {
+            // The outer side's normals point away from the axis and tilt up as the cone widens.
+            Assert.Equal(v[j].x / Radius(v[j]), n[j].x * Math.Sqrt(1 + 0.25f * 0.25f), 4);
+            Assert.Equal(v[j].z / Radius(v[j]), n[j].z * Math.Sqrt(1 + 0.25f * 0.25f), 4);
+            Assert.True(n[j].y > 0);
+            Assert.Equal(j / 14f, uv[j + 2 * 15].x, 4);
+            Assert.Equal(0.5f, uv[j + 2 * 15].y, 4);
             Assert.Equal(0.5f, Radius(v[j]), 4);
             Assert.Equal(0, v[j].y);
             Assert.Equal(1, Radius(v[j + 4 * 15]), 4);

@@ -109,17 +109,28 @@ public class SpawnerTests : SceneTest
     [Fact]
     public void RandomMovementDriftsAndDiesAfterLifeOrOnATrigger()
     {
-        GameObject drifter = new GameObject("drifter");
-        Rigidbody rb = drifter.AddComponent<Rigidbody>();
-        drifter.AddComponent<randomMovement>().life = 1;
+        List<Rigidbody> bodies = new List<Rigidbody>();
+        for (int i = 0; i < 10; i++)
+        {
+            GameObject drifter = new GameObject("drifter");
+            bodies.Add(drifter.AddComponent<Rigidbody>());
+            drifter.AddComponent<randomMovement>().life = 1;
+        }
         GameObject hit = new GameObject("hit");
         hit.AddComponent<Rigidbody>();
         hit.AddComponent<randomMovement>().life = 10;
         RunTo(1);
-        Assert.InRange(rb.velocity.x, -1, 0);
-        Assert.InRange(rb.velocity.y, -1, 0);
-        Assert.InRange(rb.velocity.z, -1, 0);
-        Assert.Equal(1, Count("drifter"));
+        foreach (Rigidbody rb in bodies)
+        {
+            Assert.InRange(rb.velocity.x, -1, 1);
+            Assert.InRange(rb.velocity.y, -1, 1);
+            Assert.InRange(rb.velocity.z, -1, 1);
+        }
+        // Drift goes either way on each axis, not only towards -1.
+        Assert.Contains(bodies, rb => rb.velocity.x > 0);
+        Assert.Contains(bodies, rb => rb.velocity.y > 0);
+        Assert.Contains(bodies, rb => rb.velocity.z > 0);
+        Assert.Equal(10, Count("drifter"));
         hit.SendMessage("OnTriggerEnter", new GameObject("wall").AddComponent<Collider>());
         PlayerLoop.Frame(0.25f);
         Assert.Equal(0, Count("drifter"));
