@@ -30,9 +30,8 @@ public class MeshTests : SceneTest
         for (int j = 0; j < 15; j++)
         {
             // The outer side's normals point away from the axis and tilt up as the cone widens.
-            Assert.Equal(v[j].x / Radius(v[j]), n[j].x * Math.Sqrt(1 + 0.25f * 0.25f), 4);
-            Assert.Equal(v[j].z / Radius(v[j]), n[j].z * Math.Sqrt(1 + 0.25f * 0.25f), 4);
-            Assert.True(n[j].y > 0);
+            Vector3 outward = new Vector3(v[j].x / Radius(v[j]), 0.25f, v[j].z / Radius(v[j])).normalized;
+            Assert.Equal(0, Vector3.Distance(outward, n[j]), 4);
             Assert.Equal(j / 14f, uv[j + 2 * 15].x, 4);
             Assert.Equal(0.5f, uv[j + 2 * 15].y, 4);
             Assert.Equal(0.5f, Radius(v[j]), 4);
