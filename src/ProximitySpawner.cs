@@ -20,7 +20,7 @@ public class ProximitySpawner : MonoBehaviour
         // on each axis. It then destroys itself, so it spawns only once.
         if (Vector3.Distance(transform.position, player.transform.position) < distance)
         {
-            GameObject g = (GameObject)Instantiate(toSpawn, transform.position, transform.rotation);
+            GameObject g = Instantiate(toSpawn, transform.position, transform.rotation);
             g.transform.localScale *= Random.Range(1, 1.5f);
             g.transform.rotation *= Quaternion.Euler(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10));
             Destroy(this.gameObject);
