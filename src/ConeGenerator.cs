@@ -61,7 +61,6 @@ public class ConeGenerator : MonoBehaviour
         Vector2[] uvs = new Vector2[pointsNumber * 2];
         int trianglesPerSide = 6 * squares;
         int[] triangles = new int[trianglesPerSide * 2];
-        Vector3 v = Vector3.zero;
         float r = 0;
         for (int j = 0; j < pointsWidth; j++)
         {
@@ -142,7 +141,6 @@ public class ConeGenerator : MonoBehaviour
         Vector2[] uvs = new Vector2[pointsNumber * 2];
         int trianglesPerSide = 6 * squares;
         int[] triangles = new int[trianglesPerSide * 2];
-        Vector3 v = Vector3.zero;
         for (int j = 0; j < pointsWidth; j++)
         {
             for (int i = 0; i < pointsHeight; i++)

@@ -30,7 +30,6 @@ public class FakeMeshEditor : MonoBehaviour
         // .mesh gives this object its own mesh instance, so the shared mesh asset is not edited.
         Mesh mesh = GetComponent<MeshFilter>().mesh;
         Vector3[] v = mesh.vertices;
-        Vector3[] n = mesh.normals;
         for (int i = 0; i < v.Length; i++)
         {
             if (v[i].y < 0)

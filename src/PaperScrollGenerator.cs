@@ -56,7 +56,6 @@ public class PaperScrollGenerator : MonoBehaviour {
         Vector2[] uvs = new Vector2[pointsNumber * 2];
         int trianglesPerSide = 6 * squares;
         int[] triangles = new int[trianglesPerSide * 2];
-        Vector3 v = Vector3.zero;
         float r = startR;
         for (int j = 0; j < pointsWidth; j++)
         {
