@@ -28,7 +28,7 @@ public class BeginningManager : MonoBehaviour
     public IEnumerator Beginning()
     {
         yield return new WaitForSeconds(1);
-        // Yielding the IEnumerator waits for the line to finish. The second line at 808 is started
+        // Yielding the IEnumerator waits for the line to finish. The second line is started
         // without waiting.
         yield return voiceManager.PlayVoice(0);
         compass.SetActive(true);
