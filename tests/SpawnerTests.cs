@@ -110,7 +110,7 @@ public class SpawnerTests : SceneTest
     public void RandomMovementDriftsAndDiesAfterLifeOrOnATrigger()
     {
         List<Rigidbody> bodies = new List<Rigidbody>();
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < 40; i++)
         {
             GameObject drifter = new GameObject("drifter");
             bodies.Add(drifter.AddComponent<Rigidbody>());
@@ -126,11 +126,12 @@ public class SpawnerTests : SceneTest
             Assert.InRange(rb.velocity.y, -1, 1);
             Assert.InRange(rb.velocity.z, -1, 1);
         }
-        // Drift goes either way on each axis, not only towards -1.
+        // Drift goes either way on each axis, not only towards -1. With 40 drifters, all of them
+        // landing at or below 0 on some axis happens about once in 4e11 runs.
         Assert.Contains(bodies, rb => rb.velocity.x > 0);
         Assert.Contains(bodies, rb => rb.velocity.y > 0);
         Assert.Contains(bodies, rb => rb.velocity.z > 0);
-        Assert.Equal(10, Count("drifter"));
+        Assert.Equal(40, Count("drifter"));
         hit.SendMessage("OnTriggerEnter", new GameObject("wall").AddComponent<Collider>());
         PlayerLoop.Frame(0.25f);
         Assert.Equal(0, Count("drifter"));
